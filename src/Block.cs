@@ -38,13 +38,13 @@ public static class Block {
 
 
   /// <summary>
-  /// Both branches draw from the desert blocks, so the Bonus world also gets desert blocks.
+  /// The Bonus world draws from the bonus blocks, every other world from the desert blocks.
   /// builtBlocks resets here.
   /// </summary>
   public static void ClearForBlocksGeneration(Mission.Worlds aWorld) {
     switch (aWorld) {
       case Mission.Worlds.Bonus:
-        blockList = new List<string>(Campaign.dataList.desertBlocks);
+        blockList = new List<string>(Campaign.dataList.bonusBlocks);
         break;
       default:
         blockList = new List<string>(Campaign.dataList.desertBlocks);

@@ -162,10 +162,9 @@ public class GamePanel : MonoBehaviour
 		else
 		{
 			distanceToFinish = GameObject.Find("Finishline").transform.position.z - Players.currentPlayer.transform.position.z; 
-			// The int cast happens before the multiply by 1000, so whole seconds are truncated
-			// first. For example, 95 units at 10 per second gives 9 seconds, which becomes 9000
-			// ms, not 9500.
-			timeToBeatInt = (int) (distanceToFinish / Players.currentPlayer.maxSpeed.z) * 1000;
+			// Seconds become milliseconds before the int cast, so 95 units at 10 per second gives
+			// 9500 ms.
+			timeToBeatInt = (int) (distanceToFinish / Players.currentPlayer.maxSpeed.z * 1000);
 		}
 		timeToBeatString = Utils.ConvertTimeToStringMSS(timeToBeatInt);
 		

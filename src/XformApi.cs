@@ -87,7 +87,7 @@ public class XformApi : ApiManagerScript
 
 		Debug.Log("[XformApi] GiveAward() Making a fake call... Bleep! Bleep!");
 		
-		ODRAnalytics.AchievementGained((string)aDataDictionary["name"]);
+		ODRAnalytics.AchievementGained((string)aDataDictionary["awardName"]);
 	}
 	
 	public override void Track(Dictionary<string, object> aDataDictionary)
