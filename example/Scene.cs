@@ -86,7 +86,7 @@ public static class Scene
 
 		p = Panel(ui, "MenuPanel");
 		UI(p, "Background", typeof(RawImage), typeof(Scrolling)).GetComponent<RawImage>().texture = new Texture2D(64, 64);
-		UI(p, "Title", typeof(Text), typeof(XGradient)).GetComponent<Text>().text = "Operation Desert Road";
+		UI(p, "Title", typeof(Text), typeof(XGradient)).GetComponent<Text>().text = "Menu";
 		UI(p, "PlayButton", typeof(Image), typeof(ButtonBlink), typeof(Button)).GetComponent<Image>().sprite = new Sprite("PlayButton");
 		Buttons(p, "AchievementsButton", "PlayerSelectButton", "SettingsButton", "BrandingButton");
 		Buttons(UI(p, "OptionsButtons", typeof(OptionsButtons)), "LeaderboardsButton", "HelpButton", "AudioToggleOffButton", "AudioToggleOnButton");
@@ -116,8 +116,7 @@ public static class Scene
 			string heart = i < 6 ? "Empty" + i : "Heart" + (i - 5);
 			UI(c, heart, typeof(Image)).GetComponent<Image>().sprite = new Sprite(i < 6 ? "HeartEmpty" : "Heart");
 		}
-		Label(p, "Credits", "");
-		Label(p, "Score", "");
+		Texts(p, "Credits", "Score");
 		Texts(UI(p, "PickUp"), "HeaderText", "DescriptionText");
 		Texts(UI(p, "Information"), "HeaderText", "DescriptionText");
 		c = UI(p, "SpecialAttack");
@@ -155,9 +154,11 @@ public static class Scene
 		Buttons(UI(p, "GetPlayer"), "GetPlayerButton");
 		Label(p, "GetPlayerDone", "New vehicle");
 
+		// Unity's serializer gives a public list field an empty list.
 		p = Panel(ui, "NewPlayerPanel", typeof(NewPlayerPanel));
+		p.GetComponent<NewPlayerPanel>().newPlayersList = new List<GameObject>();
 		Label(p, "NewPlayerHeaderText", "New vehicle!");
-		Label(p, "Credits", "");
+		Texts(p, "Credits");
 		LabelButton(p, "NewPlayerGetButton");
 		Buttons(p, "NewPlayerPlayButton", "NewPlayerShareButton");
 		LabelButton(p, "NewPlayerCannotGetButton");
@@ -263,7 +264,7 @@ public static class Scene
 		Child(prefab, "Finishline", typeof(BoxCollider), typeof(MissionTrigger)).GetComponent<MissionTrigger>().trigger = MissionTrigger.Triggers.MissionComplete;
 		foreach (string name in new[] { "DesertBlock_Prefab", "BonusBlock_Prefab" })
 		{
-			Model(Prefab("Prefabs/Blocks/" + name), 64f, "Operation Desert Road/World/Simple Diffuse").AddComponent<VertexColorDataScript>();
+			Model(Prefab("Prefabs/Blocks/" + name), 64f, "Standard").AddComponent<VertexColorDataScript>();
 		}
 		Model(Prefab("Prefabs/Entities/PickUp_Prefab", typeof(BoxCollider)), 1f, "Standard").GetComponent<BoxCollider>().isTrigger = true;
 		Model(Prefab("Prefabs/Entities/Enemy_Prefab", typeof(BoxCollider)), 2f, "Standard");
@@ -275,7 +276,7 @@ public static class Scene
 	{
 		GameObject player = Prefab("Prefabs/Players/" + aName + "_Prefab", typeof(BoxCollider));
 		player.layer = 9;
-		Model(player, 2f, "Operation Desert Road/Players/Player");
+		Model(player, 2f, "Standard");
 		PlayerScript playerScript = player.AddComponent<PlayerScript>();
 		playerScript.lives = aLives;
 		playerScript.maxLives = aMaxLives;

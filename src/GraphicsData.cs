@@ -6,17 +6,17 @@ using UnityEngine;
 [System.Serializable]
 public class GraphicsData
 {
-	/// <summary>
-	/// The value is the engine's quality level index.
-	/// </summary>
 	public enum Qualities
 	{
-		Low = 0,
-		High = 1
+		Low,
+		High
 	}
 
 	[SerializeField] private Qualities Quality = Qualities.High;
 
+	/// <summary>
+	/// Low sets the engine's lowest quality level, High its highest.
+	/// </summary>
 	public Qualities quality
 	{
 		get
@@ -26,7 +26,7 @@ public class GraphicsData
 		set
 		{
 			Quality = value;
-			QualitySettings.SetQualityLevel((int)Quality);
+			QualitySettings.SetQualityLevel(Quality == Qualities.Low ? 0 : QualitySettings.names.Length - 1);
 		}
 	}
 }

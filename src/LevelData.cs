@@ -4,6 +4,6 @@
 [System.Serializable]
 public class LevelData {
   public int number = 1;
-  public string name = "Desert Road";
+  public string name = "Canyon Pass";
   public bool isCustom = false;
 }
