@@ -47,13 +47,13 @@ public class FadeAudio : MonoBehaviour {
             return;
         }
 
-        // Capped at the full duration so the final value hits the target exactly and the equality
-        // check below holds.
+        // Capped at the full duration, where the volume is set to the target itself (the sum below
+        // can miss it by a rounding step), so the equality check below holds.
         duration = Mathf.Min(sourceDuration, (duration + Time.unscaledDeltaTime));
 
-        // Example: from 1 to 0 over 0.5 s, after 0.25 s the volume is 0.5. A duration of 0 gives
-        // NaN and the fade never ends.
-        currentVolume = sourceVolume + (((float)duration / sourceDuration) * deltaVolume);
+        // Example: from 1 to 0 over 0.5 s, after 0.25 s the volume is 0.5. A duration of 0 sets the
+        // target at once.
+        currentVolume = duration == sourceDuration ? targetVolume : sourceVolume + (((float)duration / sourceDuration) * deltaVolume);
 
         audioSource.volume = currentVolume;
 

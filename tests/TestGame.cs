@@ -10,7 +10,11 @@ using Xunit;
 /// </summary>
 public static class TestGame
 {
-	public static Host Start(string aPlatform = "PC")
+	/// <summary>
+	/// anAbsoluteURL, when given, is the page the game runs on (set after the engine reset, which
+	/// clears it; a WebGL page is otherwise on localhost).
+	/// </summary>
+	public static Host Start(string aPlatform = "PC", string anAbsoluteURL = null)
 	{
 		string folder = System.AppContext.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(folder, "Assets", "Project Assets")))
@@ -22,11 +26,25 @@ public static class TestGame
 		{
 			Directory.Delete("Assets/User", true);
 		}
+		return Restart(aPlatform, anAbsoluteURL);
+	}
+
+	/// <summary>
+	/// A new run of the program on the files that the last one saved. The statics of a run outlive
+	/// its scene here, so those that a run only sets once are set back as a new process has them.
+	/// </summary>
+	public static Host Restart(string aPlatform = "PC", string anAbsoluteURL = null)
+	{
 		EngineLoop.Reset();
+		if (anAbsoluteURL != null)
+		{
+			Application.absoluteURL = anAbsoluteURL;
+		}
 		UnityEngine.Random.InitState(1);
-		// Ambient keeps its scene objects across starts, as its statics outlive a scene.
 		Ambient.initialized = false;
 		Ambient.currentAmbientData = null;
+		Settings.saveLocation = Settings.SaveLocations.DataPath;
+		User.saveLocation = User.SaveLocations.DataPath;
 		return new Host(aPlatform);
 	}
 }

@@ -109,7 +109,7 @@ namespace UnityEngine
     // Centred pivot and anchors: rect is centred on the pivot, anchoredPosition is the local x/y.
     public class RectTransform : Transform
     {
-        public Vector2 sizeDelta { get; set; }
+        public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
         public Vector2 anchoredPosition
         {
             get { return new Vector2(m_LocalPosition.x, m_LocalPosition.y); }
