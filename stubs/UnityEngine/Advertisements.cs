@@ -13,14 +13,8 @@ namespace UnityEngine.Advertisements
     // No ads are shown: Show reports a watched ad (Finished) through the callback at once.
     public static class Advertisement
     {
-        // Settable in the stand-in, so that a host or test can run without the ad service.
-        public static bool isSupported { get; set; } = true;
-        public static bool isInitialized { get; set; } = true;
-
-        public static bool IsReady() { return isInitialized; }
-        public static bool IsReady(string placementId) { return isInitialized; }
-
-        public static void Show() { Show(null, null); }
+        // The stand-in always has an ad ready.
+        public static bool IsReady(string placementId) { return true; }
 
         public static void Show(string placementId, ShowOptions options)
         {

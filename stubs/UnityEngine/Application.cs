@@ -5,25 +5,20 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+        IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, WebGLPlayer = 17
     }
 
     public static class Application
     {
-        static string s_DataPath, s_PersistentDataPath;
-
-        // "Assets" under the working folder, read on each get unless set.
+        // "Assets" under the working folder, read on each get.
         public static string dataPath
         {
-            get { return s_DataPath ?? Path.Combine(Directory.GetCurrentDirectory(), "Assets"); }
-            set { s_DataPath = value; }
+            get { return Path.Combine(Directory.GetCurrentDirectory(), "Assets"); }
         }
         // Exists once read, as Unity's does.
         public static string persistentDataPath
         {
-            get { string path = s_PersistentDataPath ?? Path.Combine(dataPath, "User/persistent"); Directory.CreateDirectory(path); return path; }
-            set { s_PersistentDataPath = value; }
+            get { string path = Path.Combine(dataPath, "User/persistent"); Directory.CreateDirectory(path); return path; }
         }
         public static bool isEditor { get; set; }
         public static bool isPlaying { get { return true; } }
@@ -40,7 +35,6 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_DataPath = s_PersistentDataPath = null;
             isEditor = false;
             platform = RuntimePlatform.LinuxPlayer;
             absoluteURL = "";

@@ -8,7 +8,6 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public int samples { get; private set; }
-        public int channels { get; private set; }
         public int frequency { get; private set; }
         public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
 
@@ -16,7 +15,7 @@ namespace UnityEngine
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+            return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
         }
     }
 
@@ -25,7 +24,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
         public AudioMixerGroup outputAudioMixerGroup;
 
@@ -41,16 +39,6 @@ namespace UnityEngine
         float elapsed { get { return playing ? startPosition + Time.unscaledTime - startedAt : startPosition; } }
 
         public bool isPlaying { get { return playing && (loop || elapsed < clipLength); } }
-
-        public float time
-        {
-            get
-            {
-                if (clipLength <= 0f) return 0f;
-                return loop ? elapsed % clipLength : Mathf.Min(elapsed, clipLength);
-            }
-            set { startPosition = value; startedAt = Time.unscaledTime; }
-        }
 
         public void Play()
         {
@@ -75,19 +63,10 @@ namespace UnityEngine
             playing = true;
             startedAt = Time.unscaledTime;
         }
-
-        public void Stop()
-        {
-            playing = false;
-            paused = false;
-            startPosition = 0f;
-        }
     }
 
     public class AudioListener : Behaviour
     {
-        public static float volume = 1f;
-        public static bool pause;
     }
 }
 
@@ -104,7 +83,7 @@ namespace UnityEngine.Audio
         // Stand-in: adds a group with that name.
         public AudioMixerGroup AddGroup(string name)
         {
-            AudioMixerGroup group = new AudioMixerGroup(this, name);
+            AudioMixerGroup group = new AudioMixerGroup(name);
             groups.Add(group);
             return group;
         }
@@ -128,11 +107,8 @@ namespace UnityEngine.Audio
 
     public class AudioMixerGroup : Object
     {
-        public AudioMixer audioMixer { get; private set; }
-
-        internal AudioMixerGroup(AudioMixer mixer, string name)
+        internal AudioMixerGroup(string name)
         {
-            audioMixer = mixer;
             this.name = name;
         }
     }

@@ -20,8 +20,6 @@ namespace UnityEngine
             Converters = { new ObjectReferenceConverter() },
         };
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-
         public static string ToJson(object obj, bool prettyPrint)
         {
             if (obj == null) return "";
@@ -40,11 +38,6 @@ namespace UnityEngine
         public static object FromJson(string json, Type type)
         {
             return JsonConvert.DeserializeObject(json, type, settings);
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            JsonConvert.PopulateObject(json, objectToOverwrite, settings);
         }
 
         class FieldsResolver : DefaultContractResolver

@@ -50,9 +50,7 @@ namespace UnityEngine
         {
             MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, null);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            Coroutine c = Begin((IEnumerator)m.Invoke(this, null));
-            if (c != null) c.methodName = methodName;
-            return c;
+            return Begin((IEnumerator)m.Invoke(this, null));
         }
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -72,9 +70,6 @@ namespace UnityEngine
             c.Resume();
             return c;
         }
-        public void StopCoroutine(string methodName) { foreach (Coroutine c in m_Coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
-        public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in m_Coroutines.ToArray()) if (c.routine == routine) c.Stop(); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
         public void StopAllCoroutines() { foreach (Coroutine c in m_Coroutines.ToArray()) c.Stop(); }
 
         // Invoke runs on scaled time, even while the behaviour is disabled.
@@ -85,25 +80,19 @@ namespace UnityEngine
             EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = m, due = Time.m_Time + time });
         }
         public void CancelInvoke() { EngineLoop.invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { EngineLoop.invokes.RemoveAll(i => i.owner == this && i.method.Name == methodName); }
-        public bool IsInvoking() { return EngineLoop.invokes.Exists(i => i.owner == this); }
-        public bool IsInvoking(string methodName) { return EngineLoop.invokes.Exists(i => i.owner == this && i.method.Name == methodName); }
     }
 
-    public class YieldInstruction { }
-
     // Waits in scaled time.
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal Coroutine parent, child;
         internal bool done;
         internal int frame;

@@ -33,7 +33,6 @@ namespace UnityEngine
         }
         public static bool operator ==(Object a, Object b) { return Same(a, b); }
         public static bool operator !=(Object a, Object b) { return !Same(a, b); }
-        public static implicit operator bool(Object exists) { return !Same(exists, null); }
         public override bool Equals(object other) { return (other == null || other is Object) && Same(this, other as Object); }
         public override int GetHashCode() { return m_ID; }
 
@@ -60,16 +59,14 @@ namespace UnityEngine
         }
         public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
 
-        public static Object Instantiate(Object original) { return Clone(original, null, false, Vector3.zero, Quaternion.identity); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, Vector3.zero, Quaternion.identity); }
+        public static Object Instantiate(Object original) { return Clone(original, false, Vector3.zero, Quaternion.identity); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, true, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 
         // Deep copy: a GameObject (or a component's GameObject) is copied with its children and
         // components; references to objects inside the copied hierarchy point to the copies.
-        static Object Clone(Object original, Transform parent, bool place, Vector3 position, Quaternion rotation)
+        static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
         {
             if ((object)original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -87,7 +84,6 @@ namespace UnityEngine
             foreach (var pair in new List<KeyValuePair<object, object>>(map)) if (pair.Key is Component) CopyFields(pair.Key, pair.Value, map);
             root.m_Name = source.m_Name + "(Clone)";
             root.m_ActiveSelf = false;
-            if ((object)parent != null) root.transform.SetParent(parent, false);
             if (place) { root.transform.position = position; root.transform.rotation = rotation; }
             root.m_ActiveSelf = source.m_ActiveSelf;
             EngineLoop.ActivationChanged(root, false);

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     // Nothing is drawn: these keep the values that the game sets and reads back.
-    public enum LightType { Spot, Directional, Point, Area }
-    public enum LightShadows { None, Hard, Soft }
-    public enum LightRenderMode { Auto, ForcePixel, ForceVertex }
+    public enum LightType { Directional = 1, Point = 2 }
+    public enum LightShadows { None, Hard }
+    public enum LightRenderMode { Auto }
     public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
 
     public class Light : Behaviour
@@ -84,45 +84,30 @@ namespace UnityEngine
             textures = new Dictionary<string, Texture>(source.textures);
         }
 
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public void SetColor(string name, Color value) { colors[name] = value; }
-        public Color GetColor(string name) { Color value; return colors.TryGetValue(name, out value) ? value : Color.white; }
         public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { float value; return floats.TryGetValue(name, out value) ? value : 0f; }
         public void SetTexture(string name, Texture value) { textures[name] = value; }
         public Texture GetTexture(string name) { Texture value; return textures.TryGetValue(name, out value) ? value : null; }
     }
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-
         protected Texture() { }
     }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-
-        Sprite() { }
 
         // Stand-in: a blank placeholder sprite with only a name.
         public Sprite(string name) { this.name = name; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot };
-        }
     }
 
     public class Mesh : Object
@@ -136,13 +121,7 @@ namespace UnityEngine
         public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = (Vector3[])value.Clone(); } }
         public Vector3[] normals { get { return (Vector3[])m_Normals.Clone(); } set { m_Normals = (Vector3[])value.Clone(); } }
         public Color[] colors { get { return (Color[])m_Colors.Clone(); } set { m_Colors = (Color[])value.Clone(); } }
-        public Color32[] colors32
-        {
-            get { return System.Array.ConvertAll(m_Colors, c => (Color32)c); }
-            set { m_Colors = System.Array.ConvertAll(value, c => (Color)c); }
-        }
         public int[] triangles { get { return (int[])m_Triangles.Clone(); } set { m_Triangles = (int[])value.Clone(); } }
-        public int vertexCount { get { return m_Vertices.Length; } }
 
         internal Mesh Copy()
         {
@@ -170,9 +149,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         Material[] m_Materials = new Material[0];
-        [System.NonSerialized] bool ownsMaterials;
 
         public Material sharedMaterial
         {
@@ -183,28 +160,7 @@ namespace UnityEngine
         public Material[] sharedMaterials
         {
             get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = (Material[])value.Clone(); ownsMaterials = false; }
-        }
-
-        // As in Unity, the first read of material(s) swaps in copies that this renderer owns.
-        public Material material
-        {
-            get { return materials.Length > 0 ? m_Materials[0] : null; }
-            set { m_Materials = new[] { value }; ownsMaterials = true; }
-        }
-
-        public Material[] materials
-        {
-            get
-            {
-                if (!ownsMaterials)
-                {
-                    m_Materials = System.Array.ConvertAll(m_Materials, m => m == null ? null : new Material(m) { name = m.name + " (Instance)" });
-                    ownsMaterials = true;
-                }
-                return (Material[])m_Materials.Clone();
-            }
-            set { m_Materials = (Material[])value.Clone(); ownsMaterials = true; }
+            set { m_Materials = (Material[])value.Clone(); }
         }
     }
 
@@ -214,39 +170,16 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
-        public Vector3 size = Vector3.one;
     }
 
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh;
-    }
-
+    // Nothing is drawn: playing has no effect.
     public class ParticleSystem : Component
     {
-        [System.NonSerialized] bool playing;
-
-        public bool isPlaying { get { return playing; } }
-
-        public void Play() { Play(true); }
-        public void Play(bool withChildren) { ForEach(withChildren, p => p.playing = true); }
-        public void Stop() { Stop(true); }
-        public void Stop(bool withChildren) { ForEach(withChildren, p => p.playing = false); }
-
-        void ForEach(bool withChildren, System.Action<ParticleSystem> action)
-        {
-            if (withChildren)
-                foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true))
-                    action(p);
-            else
-                action(this);
-        }
+        public void Play() { }
     }
 }

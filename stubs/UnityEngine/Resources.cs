@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -10,8 +9,6 @@ namespace UnityEngine
     {
         readonly byte[] m_Bytes;
 
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text); this.text = text; }
         internal TextAsset(string name, byte[] bytes, string text) { m_Name = name; m_Bytes = bytes; this.text = text; }
 
         public string text { get; private set; }

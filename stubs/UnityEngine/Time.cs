@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float time { get { return (float)m_Time; } }
         public static float unscaledTime { get { return (float)m_UnscaledTime; } }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; internal set; }
 
         internal static void Reset()
@@ -19,7 +18,6 @@ namespace UnityEngine
             m_Time = m_UnscaledTime = 0;
             deltaTime = unscaledDeltaTime = 0f;
             timeScale = 1f;
-            fixedDeltaTime = 0.02f;
             frameCount = 0;
         }
     }

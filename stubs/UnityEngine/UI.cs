@@ -12,7 +12,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke()
@@ -44,11 +43,7 @@ namespace UnityEngine.UI
     public struct UIVertex
     {
         public Vector3 position;
-        public Vector3 normal;
         public Color32 color;
-        public Vector2 uv0;
-
-        public static readonly UIVertex simpleVert = new UIVertex { position = Vector3.zero, normal = Vector3.back, color = Color.white, uv0 = Vector2.zero };
     }
 
     // Vertices and triangle indices of one UI element's mesh while it is built.
@@ -56,9 +51,6 @@ namespace UnityEngine.UI
     {
         readonly List<UIVertex> verts = new List<UIVertex>();
         readonly List<int> indices = new List<int>();
-
-        public int currentVertCount { get { return verts.Count; } }
-        public int currentIndexCount { get { return indices.Count; } }
 
         public void Clear()
         {
@@ -68,13 +60,9 @@ namespace UnityEngine.UI
 
         public void AddVert(UIVertex v) { verts.Add(v); }
 
-        public void AddVert(Vector3 position, Color32 color, Vector2 uv0)
+        public void AddVert(Vector3 position, Color32 color)
         {
-            UIVertex v = UIVertex.simpleVert;
-            v.position = position;
-            v.color = color;
-            v.uv0 = uv0;
-            AddVert(v);
+            AddVert(new UIVertex { position = position, color = color });
         }
 
         public void AddTriangle(int idx0, int idx1, int idx2)
@@ -150,20 +138,16 @@ namespace UnityEngine.UI
             Rect r = rectTransform != null ? rectTransform.rect : Rect.zero;
             Color32 c = color;
             vh.Clear();
-            vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector2(0f, 0f));
-            vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector2(0f, 1f));
-            vh.AddVert(new Vector3(r.xMax, r.yMax), c, new Vector2(1f, 1f));
-            vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector2(1f, 0f));
+            vh.AddVert(new Vector3(r.xMin, r.yMin), c);
+            vh.AddVert(new Vector3(r.xMin, r.yMax), c);
+            vh.AddVert(new Vector3(r.xMax, r.yMax), c);
+            vh.AddVert(new Vector3(r.xMax, r.yMin), c);
             vh.AddTriangle(0, 1, 2);
             vh.AddTriangle(2, 3, 0);
         }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] protected string m_Text = string.Empty;
 
@@ -179,7 +163,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         [SerializeField] Sprite m_Sprite;
 
@@ -203,7 +187,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         [SerializeField] Texture m_Texture;
         [SerializeField] Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
@@ -238,18 +222,9 @@ namespace UnityEngine.UI
         public abstract void ModifyMesh(VertexHelper vh);
     }
 
-    public class Selectable : UIBehaviour
+    public class Button : UIBehaviour
     {
-        public bool interactable = true;
-    }
-
-    public class Button : Selectable
-    {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public UnityEvent onClick = new UnityEvent();
     }
 
     public class ScrollRect : UIBehaviour
