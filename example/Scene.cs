@@ -24,8 +24,7 @@ public static class Scene
 	}
 
 	/// <summary>
-	/// aPlatform (PC, WebGL, Android or iOS) sets Application.platform, as a build target would. A WebGL
-	/// page is on localhost unless Application.absoluteURL was set before.
+	/// aPlatform (PC, WebGL, Android or iOS) sets Application.platform, as a build target would.
 	/// </summary>
 	public static void Build(string aPlatform)
 	{
@@ -36,10 +35,6 @@ public static class Scene
 			case "Android": Application.platform = RuntimePlatform.Android; break;
 			case "iOS": Application.platform = RuntimePlatform.IPhonePlayer; break;
 			default: throw new ArgumentException("Unknown platform: " + aPlatform + " (PC, WebGL, Android or iOS)");
-		}
-		if (Application.platform == RuntimePlatform.WebGLPlayer && Application.absoluteURL == "")
-		{
-			Application.absoluteURL = "http://localhost/index.html";
 		}
 		LayerMask.SetLayerName(8, "PlayerSelect");
 		LayerMask.SetLayerName(9, "Player");
@@ -71,7 +66,6 @@ public static class Scene
 		branding.defaultURL = "http://example.com";
 		branding.analytics = true;
 		branding.sitelock = true;
-		branding.sitelockData.allowedDomains.Add("localhost");
 		branding.sitelockData.redirectURL = "http://example.com/play";
 		game.SetActive(true);
 	}

@@ -201,12 +201,13 @@ public class StartTests
 	[Fact]
 	public void SitelockOnWebGLRedirectsFromANotAllowedDomain()
 	{
-		Host host = TestGame.Start("WebGL", "https://games.example.org/odr/index.html");
+		Host host = TestGame.Start("WebGL", "https://games.example.org/game/index.html");
 		Assert.Equal("RedirectScreen\n  text Text: This game is not allowed on this site.\n", host.Screen());
 		Assert.Equal("http://example.com/play", Application.lastOpenedURL);
-		host = TestGame.Start("WebGL", "http://LOCALHOST/odr/index.html");
-		Assert.StartsWith("MenuPanel\n", host.Screen());
-		Assert.Null(Application.lastOpenedURL);
+		Application.absoluteURL = "http://LOCALHOST/game/index.html";
+		Assert.True(Sitelock.IsLocked());
+		Branding.sitelockData.allowedDomains.Add("localhost");
+		Assert.False(Sitelock.IsLocked());
 	}
 
 	[Fact]

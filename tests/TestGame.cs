@@ -12,7 +12,7 @@ public static class TestGame
 {
 	/// <summary>
 	/// anAbsoluteURL, when given, is the page the game runs on (set after the engine reset, which
-	/// clears it; a WebGL page is otherwise on localhost).
+	/// clears it).
 	/// </summary>
 	public static Host Start(string aPlatform = "PC", string anAbsoluteURL = null)
 	{
