@@ -24,7 +24,8 @@ public static class Scene
 	}
 
 	/// <summary>
-	/// aPlatform (PC, WebGL, Android or iOS) sets Application.platform, as a build target would.
+	/// aPlatform (PC, WebGL, Android or iOS) sets Application.platform, as a build target would. A WebGL
+	/// page is http://localhost/index.html unless Application.absoluteURL was set before.
 	/// </summary>
 	public static void Build(string aPlatform)
 	{
@@ -35,6 +36,10 @@ public static class Scene
 			case "Android": Application.platform = RuntimePlatform.Android; break;
 			case "iOS": Application.platform = RuntimePlatform.IPhonePlayer; break;
 			default: throw new ArgumentException("Unknown platform: " + aPlatform + " (PC, WebGL, Android or iOS)");
+		}
+		if (Application.platform == RuntimePlatform.WebGLPlayer && Application.absoluteURL == "")
+		{
+			Application.absoluteURL = "http://localhost/index.html";
 		}
 		LayerMask.SetLayerName(8, "PlayerSelect");
 		LayerMask.SetLayerName(9, "Player");
