@@ -79,7 +79,9 @@ public class InterfaceScript : MonoBehaviour
 	{
 		Debug.Log("[InterfaceScript] OnButton received: " + aButtonName);
 
-		if (aButtonName.EndsWith("BackButton") || aButtonName.EndsWith("CancelButton"))
+		// Mission select also opens from the results and the game over panel, which are no place to
+		// go back to, so its back button has a case of its own.
+		if (aButtonName != "MissionSelectBackButton" && (aButtonName.EndsWith("BackButton") || aButtonName.EndsWith("CancelButton")))
 		{
 			SetPanelActive(currentPanel, false);
 			SetPanelActive(previousPanel, true);
@@ -91,6 +93,11 @@ public class InterfaceScript : MonoBehaviour
 			case "PlayButton":
 				SetPanelActive("MenuPanel", false);
 				SetPanelActive("MissionSelectPanel", true);
+				break;
+
+			case "MissionSelectBackButton":
+				SetPanelActive("MissionSelectPanel", false);
+				SetPanelActive("MenuPanel", true);
 				break;
 
 			case "MissionSelectPlayButton":

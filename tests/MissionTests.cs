@@ -222,7 +222,8 @@ public class MissionTests
 		Assert.False(On("GamePanel") || finish.activeSelf || Mission.active);
 	}
 
-	// Enemies all killed and full health earn medals, a run over the 16 s to beat does not.
+	// Enemies all killed and full health earn medals, a run over the 16 s to beat does not; the score
+	// is stored once.
 	[Fact]
 	public void Results_MedalsAddTheBonusAndTheScoreIsStored()
 	{
@@ -241,6 +242,12 @@ public class MissionTests
 		Assert.Equal(210, User.progress.score);
 		host.Click("ResultsNextButton");
 		Assert.Equal("MissionSelectPanel", Current);
+		// Issue 10: back from mission select goes to the menu, not to the results again.
+		host.Click("MissionSelectBackButton");
+		host.Wait(8);
+		Assert.Equal("MenuPanel", Current);
+		Assert.False(On("ResultsPanel"));
+		Assert.Equal(210, User.progress.score);
 	}
 
 	[Fact]
