@@ -169,7 +169,18 @@ public class BlockData {
     Initialized = false;
   }
 
+  //Save vertex color data, the counterpart of LoadVertexColors: each VertexColorDataScript of the
+  //built block by name and world position, to the file LoadVertexColors finds from fileName.
   public void SaveVertexColors() {
+    VertexColorSaveList vertexColorSaveData = new VertexColorSaveList();
+    foreach (var data in block.GetComponentsInChildren<VertexColorDataScript>()) {
+      vertexColorSaveData.vertexColorSaveData.Add(new VertexColorSaveData { name = data.gameObject.name, position = data.transform.position.ToArray(), vertexColorData = data.vertexColorData });
+    }
+    var folder = Application.dataPath + "/Project Assets/Resources/Data/Blocks/SavedVertexColors";
+    Directory.CreateDirectory(folder);
+    using (FileStream fs = File.Create(folder + "/" + Path.GetFileNameWithoutExtension(fileName) + "VertexColors.bytes")) {
+      new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fs, vertexColorSaveData);
+    }
   }
 
   //Load vertex color data

@@ -1,7 +1,6 @@
 // Static managers: Achievements, Ambient and VertexBake, Audio, Block and BlockData, Cameras.
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.Audio;
 using Xunit;
@@ -358,24 +357,21 @@ namespace ManagerTests
 			Assert.Equal(new Vector3(0f, 0f, 32f), last.transform.Find("Finish_Prefab").localPosition);
 		}
 
+		// Issue 11: intensities saved with SaveVertexColors colour the next build of the block; RoadA
+		// ships with a sky intensity of 0.8.
 		[Fact]
-		public void SavedVertexColoursColourTheBuiltBlock()
+		public void SavedVertexColoursColourTheNextBuildOfTheBlock()
 		{
 			TestGame.Start();
-			string folder = "Assets/Project Assets/Resources/Data/Blocks/SavedVertexColors";
-			string file = folder + "/RoadAVertexColors.bytes";
-			bool newFolder = !Directory.Exists(folder);
-			var list = new VertexColorSaveList();
-			list.vertexColorSaveData.Add(new VertexColorSaveData { name = "DesertBlock_Prefab", position = new float[] { 0f, 0f, 0f },
-				vertexColorData = new VertexColorData { skyIntensity = 0.5f, shadowIntensity = 0f } });
+			Assert.Equal(0.8f, Load("Desert/RoadA").Initialize().GetComponent<MeshFilter>().mesh.colors[0].r, 3);
+			BlockData data = Load("Desert/VillageA");
+			VertexColorData colors = data.Initialize().GetComponent<VertexColorDataScript>().vertexColorData;
+			colors.skyIntensity = 0.5f;
+			colors.shadowIntensity = 0f;
 			try
 			{
-				Directory.CreateDirectory(folder);
-				using (FileStream stream = File.Create(file))
-				{
-					new BinaryFormatter().Serialize(stream, list);
-				}
-				GameObject block = Load("Desert/RoadA").Initialize();
+				data.SaveVertexColors();
+				GameObject block = Load("Desert/VillageA").Initialize();
 				Color color = block.GetComponent<MeshFilter>().mesh.colors[0];
 				Assert.Equal(0.5f, color.r, 3);
 				Assert.Equal(0.475f, color.g, 3);
@@ -383,11 +379,7 @@ namespace ManagerTests
 			}
 			finally
 			{
-				File.Delete(file);
-				if (newFolder)
-				{
-					Directory.Delete(folder);
-				}
+				File.Delete("Assets/Project Assets/Resources/Data/Blocks/SavedVertexColors/VillageAVertexColors.bytes");
 			}
 		}
 	}
