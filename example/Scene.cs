@@ -67,6 +67,9 @@ public static class Scene
 		branding.showAdvertisement = true;
 		branding.allowSubmitScore = true;
 		branding.useLeaderBoards = true;
+		branding.logo = new Sprite("Logo");
+		branding.showLogo = true;
+		branding.showLinks = true;
 		branding.advertisementURL = "http://example.com/advertisement";
 		branding.defaultURL = "http://example.com";
 		branding.analytics = true;
@@ -85,30 +88,35 @@ public static class Scene
 
 		p = Panel(ui, "MenuPanel");
 		UI(p, "Background", typeof(RawImage), typeof(Scrolling)).GetComponent<RawImage>().texture = new Texture2D(64, 64);
-		UI(p, "Title", typeof(Text), typeof(XGradient)).GetComponent<Text>().text = "Menu";
+		Label(p, "Title", "MenuTitleText").gameObject.AddComponent<XGradient>();
 		UI(p, "PlayButton", typeof(Image), typeof(ButtonBlink), typeof(Button)).GetComponent<Image>().sprite = new Sprite("PlayButton");
 		Buttons(p, "AchievementsButton", "PlayerSelectButton", "SettingsButton", "BrandingButton");
 		Buttons(UI(p, "OptionsButtons", typeof(OptionsButtons)), "LeaderboardsButton", "HelpButton", "AudioToggleOffButton", "AudioToggleOnButton");
+		UI(p, "SmallPrint", typeof(Text), typeof(XBranding));
 
 		p = Panel(ui, "MissionSelectPanel");
-		Label(p, "Header", "Select a mission");
+		Label(p, "Header", "MissionSelectHeaderText");
 		Buttons(p, "MissionSelectPlayButton", "MissionSelectBackButton");
 
 		p = Panel(ui, "LoadingPanel", typeof(LoadingPanel));
 		p.GetComponent<LoadingPanel>().sequenceRunOnce = false;
 		Fade(p, "FadeIn", 1f, 0f, 1f);
 		Fade(p, "FadeOut", 0f, 1f, 1f);
-		Label(p, "Label", "");
+		// The bar fills while the label shows (LoadingPanel hides its own children, not the label's).
+		XTweenWidth bar = UI(Label(p, "Label", ""), "Bar", typeof(Image), typeof(XTweenWidth)).GetComponent<XTweenWidth>();
+		bar.from = 0f;
+		bar.to = 400f;
+		bar.duration = 2f;
 
 		p = Panel(ui, "GamePanel", typeof(GamePanel));
 		Buttons(p, "BrandingButton", "GamePauseButton");
 		c = UI(p, "Tutorial");
-		Label(c, "Header", "Welcome, commander!");
-		Label(c, "Movement", "Steer with the arrow keys.");
-		Label(c, "MovementDone", "Well done!");
-		Label(c, "Fire", "Fire with the space bar.");
-		Label(c, "FireDone", "Well done!");
-		Label(p, "Status", "Get ready!");
+		Label(c, "Header", "TutorialHeaderText");
+		Label(c, "Movement", "TutorialMovementText");
+		Label(c, "MovementDone", "TutorialDoneText");
+		Label(c, "Fire", "TutorialFireText");
+		Label(c, "FireDone", "TutorialDoneText");
+		Label(p, "Status", "GetReadyText");
 		c = UI(p, "Hearts");
 		for (int i = 1; i < 11; i++)
 		{
@@ -123,12 +131,12 @@ public static class Scene
 		Texts(c, "SpecialAttackActivateText", "SpecialAttackActiveText");
 
 		p = Panel(ui, "PausePanel");
-		Label(p, "Header", "Paused");
+		Label(p, "Header", "PauseHeaderText");
 		Buttons(p, "PauseResumeButton", "PauseRetryButton", "PauseQuitButton");
 
 		p = Panel(ui, "ResultsPanel", typeof(ResultsPanel));
 		p.GetComponent<ResultsPanel>().sequenceRunOnce = false;
-		Label(p, "Header", "Mission complete");
+		Label(p, "Header", "ResultsHeaderText");
 		Buttons(p, "BrandingButton");
 		Texts(p, "Credits", "Score");
 		foreach (string row in new[] { "Enemies", "Health", "Time" })
@@ -141,22 +149,22 @@ public static class Scene
 
 		p = Panel(ui, "GameOverPanel", typeof(GameOverPanel));
 		p.GetComponent<GameOverPanel>().sequenceRunOnce = false;
-		Label(p, "Header", "Game over");
+		Label(p, "Header", "GameOverHeaderText");
 		Texts(p, "Credits", "Score");
 		Buttons(p, "GameOverQuitButton", "GameOverPlayButton", "GameOverMissionSelectButton", "BrandingButton");
 		Buttons(UI(p, "SubmitScore"), "SubmitScoreButton");
-		Label(p, "SubmitScoreDone", "Score submitted");
+		Label(p, "SubmitScoreDone", "SubmitScoreDoneText");
 		Buttons(UI(p, "WatchVideo"), "WatchVideoButton");
-		Label(p, "WatchVideoDone", "Thanks for watching!");
+		Label(p, "WatchVideoDone", "WatchVideoDoneText");
 		Buttons(UI(p, "FreeGift"), "FreeGiftButton");
 		Label(UI(p, "FreeGiftDone"), "Text", "");
 		Buttons(UI(p, "GetPlayer"), "GetPlayerButton");
-		Label(p, "GetPlayerDone", "New vehicle");
+		Label(p, "GetPlayerDone", "GetPlayerDoneText");
 
 		// Unity's serializer gives a public list field an empty list.
 		p = Panel(ui, "NewPlayerPanel", typeof(NewPlayerPanel));
 		p.GetComponent<NewPlayerPanel>().newPlayersList = new List<GameObject>();
-		Label(p, "NewPlayerHeaderText", "New vehicle!");
+		Label(p, "NewPlayerHeaderText", "NewPlayerHeaderText");
 		Texts(p, "Credits");
 		LabelButton(p, "NewPlayerGetButton");
 		Buttons(p, "NewPlayerPlayButton", "NewPlayerShareButton");
@@ -178,7 +186,7 @@ public static class Scene
 		Buttons(c, "PlayerPreviousButton", "PlayerNextButton");
 
 		p = Panel(ui, "AchievementsPanel", typeof(AchievementsPanel));
-		Label(p, "Header", "Achievements");
+		Label(p, "Header", "AchievementsHeaderText");
 		UI(p, "Background", typeof(Image));
 		Buttons(p, "BrandingButton");
 		c = UI(p, "AchievementsContainer", typeof(ScrollRect));
@@ -189,19 +197,19 @@ public static class Scene
 		p = Panel(ui, "AdvertisementPanel", typeof(AdvertisementPanel));
 		p.GetComponent<AdvertisementPanel>().sequenceRunOnce = false;
 		UI(p, "Image", typeof(Image)).GetComponent<Image>().sprite = new Sprite("Advertisement");
-		Label(p, "Header", "Advertisement");
+		Label(p, "Header", "AdvertisementHeaderText");
 		Buttons(p, "AdvertisementButton");
 		LabelButton(p, "AdvertisementSkipInSecondsButton");
 		Buttons(p, "AdvertisementSkipButton", "AdvertisementCloseButton", "BrandingButton");
 
 		p = Panel(ui, "SettingsPanel");
-		Label(p, "Header", "Settings");
+		Label(p, "Header", "SettingsHeaderText");
 		Buttons(UI(p, "OptionsButtons", typeof(OptionsButtons)), "AudioToggleOffButton", "AudioToggleOnButton",
 			"QualityToggleOffButton", "QualityToggleOnButton", "FullscreenToggleOffButton", "FullscreenToggleOnButton");
 		Buttons(p, "SettingsBackButton");
 
 		p = Panel(ui, "HelpPanel");
-		Label(p, "Text", "Drive to the finish line and collect the pickups on the way.");
+		Label(p, "Text", "HelpText");
 		Buttons(p, "HelpBackButton");
 
 		p = Panel(ui, "NotificationPanel", typeof(NotificationPanel));
@@ -211,7 +219,7 @@ public static class Scene
 		Fade(p, "WhiteFlash", 1f, 0f, 0.5f);
 
 		p = Panel(ui, new SitelockData().lockScreenPanel);
-		Label(p, "Text", "This game is not allowed on this site.");
+		Label(p, "Text", "SitelockText");
 		return ui;
 	}
 
@@ -266,7 +274,10 @@ public static class Scene
 			Model(Prefab("Prefabs/Blocks/" + name), 64f, "Standard").AddComponent<VertexColorDataScript>();
 		}
 		Model(Prefab("Prefabs/Entities/PickUp_Prefab", typeof(BoxCollider)), 1f, "Standard").GetComponent<BoxCollider>().isTrigger = true;
-		Model(Prefab("Prefabs/Entities/Enemy_Prefab", typeof(BoxCollider)), 2f, "Standard");
+		prefab = Model(Prefab("Prefabs/Entities/Enemy_Prefab", typeof(BoxCollider), typeof(AudioSource), typeof(RandomAudioClip)), 2f, "Standard");
+		prefab.GetComponent<AudioSource>().playOnAwake = false;
+		prefab.GetComponent<RandomAudioClip>().audioClips = new[] { Resources.Load<AudioClip>("Audio/SFX/Interface/Hello_SFX"),
+			Resources.Load<AudioClip>("Audio/SFX/Effects/ObjectBounce1_SFX"), Resources.Load<AudioClip>("Audio/SFX/Interface/Decoding_SFX") };
 		Prefab("Prefabs/Effects/Misc/CrateLanding_PS", typeof(ParticleSystem));
 		Prefab("Prefabs/Effects/Projectiles/ProjectileDisperse_PS", typeof(ParticleSystem));
 	}
@@ -303,9 +314,15 @@ public static class Scene
 		return go.transform;
 	}
 
-	static void Label(Transform aParent, string aName, string aText)
+	// A label whose text no code sets takes it from its localization key through XLocalize.
+	static Transform Label(Transform aParent, string aName, string aKey)
 	{
-		UI(aParent, aName, typeof(Text)).GetComponent<Text>().text = aText;
+		Transform label = UI(aParent, aName, typeof(Text));
+		if (aKey != "")
+		{
+			label.gameObject.AddComponent<XLocalize>().Key = aKey;
+		}
+		return label;
 	}
 
 	static void Texts(Transform aParent, params string[] aNames)
@@ -322,11 +339,12 @@ public static class Scene
 		Label(UI(aParent, aName, typeof(Button)), "Text", "");
 	}
 
+	// Branding buttons show the branding's logo (XBranding keyed by their name).
 	static void Buttons(Transform aParent, params string[] aNames)
 	{
 		foreach (string name in aNames)
 		{
-			UI(aParent, name, typeof(Button));
+			UI(aParent, name, name == "BrandingButton" ? new[] { typeof(Image), typeof(XBranding), typeof(Button) } : new[] { typeof(Button) });
 		}
 	}
 

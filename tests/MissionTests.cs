@@ -47,6 +47,8 @@ public class MissionTests
 		Assert.Equal("Tank_Prefab", Players.currentPlayer.name);
 		Assert.Same(Players.currentPlayer.gameObject, Cameras.currentCameraScript.target);
 		Assert.NotNull(GameObject.Find("Finishline"));
+		Assert.Equal("SFX", GameObject.Find("Enemy").GetComponent<RandomAudioClip>().audioSource.outputAudioMixerGroup.name);
+		Assert.NotNull(GameObject.Find("Enemy").GetComponent<AudioSource>().clip);
 		Assert.Equal("GamePanel", Current);
 		Assert.False(On("LoadingPanel"));
 		Assert.False(On("MissionSelectPanel"));

@@ -333,36 +333,24 @@ public class PanelTests
 		}
 	}
 
+	// The loading bar fills from 0 to 400 while the loading label shows.
 	[Fact]
-	public void XTweenWidthTweensTheWidthFromTo()
+	public void XTweenWidthTweensTheLoadingBar()
 	{
 		Host host = TestGame.Start();
-		GameObject bar = new GameObject("Bar", typeof(RectTransform));
-		bar.SetActive(false);
-		bar.transform.SetParent(UI("MenuPanel"), false);
-		RectTransform rect = (RectTransform)bar.transform;
-		rect.sizeDelta = new Vector2(10f, 20f);
-		XTweenWidth tween = bar.AddComponent<XTweenWidth>();
-		tween.from = 200f;
-		tween.to = 50f;
-		bar.SetActive(true);
-		Assert.Equal(new Vector2(200f, 20f), rect.sizeDelta);
-		host.Wait(0.5f);
-		Assert.InRange(rect.sizeDelta.x, 120f, 130f);
-		host.Wait(0.6f);
-		Assert.Equal(new Vector2(50f, 20f), rect.sizeDelta);
+		RectTransform bar = (RectTransform)UI("LoadingPanel/Label/Bar");
+		host.Click("PlayButton");
+		host.Click("MissionSelectPlayButton");
+		host.Wait(2f);
+		Assert.InRange(bar.sizeDelta.x, 180f, 220f);
+		host.Wait(1.5f);
+		Assert.Equal(new Vector2(400f, 100f), bar.sizeDelta);
 	}
 
 	[Fact]
-	public void XLocalizeSetsItsTextFromTheKey()
+	public void XLocalizeGivesTheMenuTitleItsText()
 	{
 		TestGame.Start();
-		GameObject label = new GameObject("Label", typeof(RectTransform));
-		label.SetActive(false);
-		label.transform.SetParent(UI("MenuPanel"), false);
-		label.AddComponent<Text>();
-		label.AddComponent<XLocalize>().Key = "SkipButtonText";
-		label.SetActive(true);
-		Assert.Equal("Skip", label.GetComponent<Text>().text);
+		Assert.Equal("Menu", UI("MenuPanel/Title").GetComponent<Text>().text);
 	}
 }

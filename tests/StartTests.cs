@@ -79,18 +79,15 @@ public class StartTests
 	[Fact]
 	public void XBrandingKeysTakeTheBranding()
 	{
-		TestGame.Start();
-		Branding.Store(new BrandingData { badge = new Sprite("Badge"), showBadge = false, smallPrint = "(c) Test" });
+		Host host = TestGame.Start();
+		Assert.Contains("text SmallPrint: © 2016", host.Screen());
+		Image logo = InterfaceScript.instance.transform.Find("MenuPanel/BrandingButton").GetComponent<Image>();
+		Assert.True(logo.enabled && logo.sprite.name == "Logo");
+		Branding.Store(new BrandingData { badge = new Sprite("Badge"), showBadge = false });
 		GameObject badge = new GameObject("Badge", typeof(Image));
 		badge.AddComponent<XBranding>();
 		Assert.Equal("Badge", badge.GetComponent<Image>().sprite.name);
 		Assert.False(badge.GetComponent<Image>().enabled);
-		GameObject smallPrint = new GameObject("Anything", typeof(Text));
-		XBranding keyed = smallPrint.AddComponent<XBranding>();
-		keyed.useKey = true;
-		keyed.Key = "SmallPrint";
-		keyed.LoadKey();
-		Assert.Equal("(c) Test", smallPrint.GetComponent<Text>().text);
 	}
 
 	[Fact]
