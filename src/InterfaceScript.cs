@@ -79,15 +79,6 @@ public class InterfaceScript : MonoBehaviour
 	{
 		Debug.Log("[InterfaceScript] OnButton received: " + aButtonName);
 
-		// Mission select also opens from the results and the game over panel, which are no place to
-		// go back to, so its back button has a case of its own.
-		if (aButtonName != "MissionSelectBackButton" && (aButtonName.EndsWith("BackButton") || aButtonName.EndsWith("CancelButton")))
-		{
-			SetPanelActive(currentPanel, false);
-			SetPanelActive(previousPanel, true);
-			return;
-		}
-
 		switch (aButtonName)
 		{
 			case "PlayButton":
@@ -95,6 +86,8 @@ public class InterfaceScript : MonoBehaviour
 				SetPanelActive("MissionSelectPanel", true);
 				break;
 
+			// Mission select also opens from the results and the game over panel, which are no place
+			// to go back to.
 			case "MissionSelectBackButton":
 				SetPanelActive("MissionSelectPanel", false);
 				SetPanelActive("MenuPanel", true);
@@ -213,6 +206,15 @@ public class InterfaceScript : MonoBehaviour
 
 			case "BrandingButton":
 				Application.OpenURL(Branding.defaultURL);
+				break;
+
+			// Any other back or cancel button closes the current panel and opens the previous one.
+			default:
+				if (aButtonName.EndsWith("BackButton") || aButtonName.EndsWith("CancelButton"))
+				{
+					SetPanelActive(currentPanel, false);
+					SetPanelActive(previousPanel, true);
+				}
 				break;
 		}
 	}

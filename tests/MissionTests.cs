@@ -47,8 +47,9 @@ public class MissionTests
 		Assert.Equal("Tank_Prefab", Players.currentPlayer.name);
 		Assert.Same(Players.currentPlayer.gameObject, Cameras.currentCameraScript.target);
 		Assert.NotNull(GameObject.Find("Finishline"));
-		Assert.Equal("SFX", GameObject.Find("Enemy").GetComponent<RandomAudioClip>().audioSource.outputAudioMixerGroup.name);
-		Assert.NotNull(GameObject.Find("Enemy").GetComponent<AudioSource>().clip);
+		AudioSource enemySound = GameObject.Find("Enemy").GetComponent<RandomAudioClip>().audioSource;
+		Assert.Equal("SFX", enemySound.outputAudioMixerGroup.name);
+		Assert.NotNull(enemySound.clip);
 		Assert.Equal("GamePanel", Current);
 		Assert.False(On("LoadingPanel"));
 		Assert.False(On("MissionSelectPanel"));
