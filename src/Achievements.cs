@@ -192,10 +192,10 @@ public static class Achievements {
         return User.achievementData.achievements.IndexOf(anAchievement)+1;
     }
 
-    // Returns true if achievement i completed
+    // Returns true if achievement i completed. Stored names are trimmed as in the updates.
     public static bool IsAchievementCompleted(string anAchievementName) {
         foreach (var achievement in User.achievementData.achievements) {
-            if (achievement.name == anAchievementName) {
+            if (achievement.name.TrimEnd(new char[] { '\r', '\n' }) == anAchievementName) {
                 return achievement.completed;
             }
         }
@@ -205,7 +205,7 @@ public static class Achievements {
     // Returns the achievement
     public static AchievementData GetAchievement(string anAchievementName) {
         foreach (var achievement in User.achievementData.achievements) {
-            if (achievement.name == anAchievementName) {
+            if (achievement.name.TrimEnd(new char[] { '\r', '\n' }) == anAchievementName) {
                 return achievement;
             }
         }

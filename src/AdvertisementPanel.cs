@@ -92,6 +92,8 @@ public class AdvertisementPanel : MonoBehaviour
    {
       advertisementSkipInSecondsButton.SetActive(false);
       advertisementCloseButton.SetActive(true);
+      sequenceInProgress = false;
+      sequenceRanOnce = true;
    }
 
    IEnumerator NagTimer()

@@ -21,6 +21,8 @@ public class FadePanel : MonoBehaviour
 			// enabled.
 			transform.Find(aFadeName).gameObject.GetComponent<XTweenAlpha>().enabled = false;
 			transform.Find(aFadeName).gameObject.GetComponent<XTweenAlpha>().enabled = true;
+			// An earlier fade's pending FadeDone would hide this one part way.
+			CancelInvoke();
 			Invoke("FadeDone", transform.Find(aFadeName).GetComponent<XTweenAlpha>().duration);
 		}
 		else { Debug.Log("[FadePanel] Fade FadeObject not found!"); }

@@ -78,13 +78,17 @@ public class GameOverPanel : MonoBehaviour
 		sequenceInProgress = false;
 		
 		// The sequence plays on the first enable. After that it plays again only if
-		// sequenceRunOnce is false; otherwise the buttons appear at once.
+		// sequenceRunOnce is false; otherwise what it shows and the buttons appear at once.
 		if (!sequenceRanOnce || !sequenceRunOnce)
 		{
 			StartCoroutine("Sequence");
 		}
 		else
 		{
+			header.SetActive(true);
+			score.SetActive(true);
+			credits.SetActive(true);
+			CheckElements();
 			SkipSequence();
 		}	
 	}	

@@ -62,6 +62,7 @@ public class GamePanel : MonoBehaviour
 
 	public int timeInt;
 	int deltaTimeInt;
+	float deltaTimeFloat;
 	public string timeString;	
 	public float distanceToFinish;
 	public int timeToBeatInt;
@@ -355,9 +356,11 @@ public class GamePanel : MonoBehaviour
         enemiesKilled = Players.currentPlayer.enemiesKilled;
         health = Players.currentPlayer.lives;
 		
-		// Milliseconds are truncated each frame, so the elapsed time drifts slightly below real
-		// time. For example, a 16.7 ms frame adds 16.
-		deltaTimeInt = (int)(Time.deltaTime * 1000f);
+		// Whole milliseconds are added each frame and the fraction is carried to the next, so a
+		// 16.7 ms frame adds 16 and keeps 0.7.
+		deltaTimeFloat += Time.deltaTime * 1000f;
+		deltaTimeInt = (int)deltaTimeFloat;
+		deltaTimeFloat -= deltaTimeInt;
 		timeInt += deltaTimeInt;
 		timeString = Utils.ConvertTimeToStringMSS(timeInt);
 	}
@@ -418,8 +421,9 @@ public class GamePanel : MonoBehaviour
         tutorialDone = false;
 
 		gamePauseButton.SetActive(false);        
-		// Music is turned down while the tutorial plays. This coroutine does not restore the
-		// volume.
+		// Music is turned down while the tutorial plays, and the user's volume is put back at its
+		// end.
+		float musicVolume = Settings.audio.musicVolume;
 		Settings.audio.musicVolume = 0.1f;
 		
 		tutorial.SetActive(true);
@@ -452,6 +456,7 @@ public class GamePanel : MonoBehaviour
         tutorial.transform.Find("FireDone").gameObject.SetActive(false);        
 		
 		tutorial.SetActive(false);
+		Settings.audio.musicVolume = musicVolume;
 		
 		yield return new WaitForSeconds(0.5f);		
 		gamePauseButton.SetActive(true);

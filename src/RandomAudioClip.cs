@@ -34,7 +34,8 @@ public class RandomAudioClip : MonoBehaviour {
         // Random.Range with ints excludes the upper bound, so every index is valid.
         audioSource.clip = audioClips[Random.Range(0,audioClips.Length)];
 
-        if (audioSource.playOnAwake) {
+        // Destroy is for play mode only; in the editor the clip is only chosen.
+        if (audioSource.playOnAwake && Application.isPlaying) {
             // The source lives a little longer than the component so playback is not cut while
             // this component is removed.
             Destroy(audioSource,audioSource.clip.length+0.01f);
@@ -44,9 +45,9 @@ public class RandomAudioClip : MonoBehaviour {
     }
 
     /// <summary>
-    /// Removes the source along with this component, even when nothing was played.
+    /// Removes the source along with this component in play mode, even when nothing was played.
     /// </summary>
     void OnDestroy() {
-        Destroy(audioSource);
+        if (Application.isPlaying) Destroy(audioSource);
     }
 }

@@ -51,8 +51,7 @@ public class XBranding : MonoBehaviour
             case "Logo":
             case "BrandingButton":
                 GetComponent<Image>().sprite = Branding.logo;
-                GetComponent<Image>().enabled = Branding.showLogo;
-                GetComponent<Image>().enabled = Branding.showLinks;
+                GetComponent<Image>().enabled = Key == "Logo" ? Branding.showLogo : Branding.showLinks;
                 break;
 
             case "Badge":

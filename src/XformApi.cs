@@ -87,7 +87,8 @@ public class XformApi : ApiManagerScript
 
 		Debug.Log("[XformApi] GiveAward() Making a fake call... Bleep! Bleep!");
 		
-		ODRAnalytics.AchievementGained((string)aDataDictionary["awardName"]);
+		if (aDataDictionary.ContainsKey("awardName"))
+			ODRAnalytics.AchievementGained((string)aDataDictionary["awardName"]);
 	}
 	
 	public override void Track(Dictionary<string, object> aDataDictionary)

@@ -20,6 +20,11 @@ namespace ManagerTests
 			Assert.Contains("ACHIEVEMENT UNLOCKED: COLLECTOR", host.Screen());
 			Achievements.UpdateAchievement("Collector");
 			Assert.Equal(2, Achievements.GetAchievement("Collector").progress);
+			AchievementData packRat = User.achievementData.achievements.Find(a => a.name == "PackRat");
+			packRat.name = "PackRat\r\n";
+			Achievements.UpdateAchievement("PackRat");
+			Assert.True(Achievements.IsAchievementCompleted("PackRat"));
+			Assert.Same(packRat, Achievements.GetAchievement("PackRat"));
 		}
 
 		[Fact]

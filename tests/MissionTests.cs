@@ -278,11 +278,12 @@ public class MissionTests
 	}
 
 	// The buttons lead back into play; the best score stays on a lower score; the gift comes on the
-	// 1st and 4th game over only.
+	// 1st and 4th game over only. With the sequence run once, later game overs show at once.
 	[Fact]
 	public void GameOver_ButtonsNavigateBestScoreKeptGiftEveryThird()
 	{
 		Host host = Play();
+		UI("GameOverPanel").GetComponent<GameOverPanel>().sequenceRunOnce = true;
 		host.Touch("PickUpScore");
 		GameOver(host);
 		Assert.True(On("GameOverPanel/FreeGift"));
@@ -291,6 +292,7 @@ public class MissionTests
 		host.Wait(9);
 		Assert.Equal("GamePanel", Current);
 		GameOver(host);
+		Assert.True(On("GameOverPanel/Score") && On("GameOverPanel/SubmitScore"));
 		Assert.Equal(0, User.progress.score);
 		Assert.Equal(10, User.progress.bestScore);
 		Assert.False(On("GameOverPanel/FreeGift"));

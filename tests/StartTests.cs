@@ -83,11 +83,14 @@ public class StartTests
 		Assert.Contains("text SmallPrint: © 2016", host.Screen());
 		Image logo = InterfaceScript.instance.transform.Find("MenuPanel/BrandingButton").GetComponent<Image>();
 		Assert.True(logo.enabled && logo.sprite.name == "Logo");
-		Branding.Store(new BrandingData { badge = new Sprite("Badge"), showBadge = false });
+		Branding.Store(new BrandingData { badge = new Sprite("Badge"), showBadge = false, showLogo = true });
 		GameObject badge = new GameObject("Badge", typeof(Image));
 		badge.AddComponent<XBranding>();
 		Assert.Equal("Badge", badge.GetComponent<Image>().sprite.name);
 		Assert.False(badge.GetComponent<Image>().enabled);
+		GameObject logoWithoutLinks = new GameObject("Logo", typeof(Image));
+		logoWithoutLinks.AddComponent<XBranding>();
+		Assert.True(logoWithoutLinks.GetComponent<Image>().enabled);
 	}
 
 	[Fact]
@@ -233,6 +236,8 @@ public class StartTests
 		Assert.True(achievement.completed);
 		Assert.Contains("[XformApi] GiveAward() AwardID was: 5", output);
 		Assert.Contains("[XformApi] Track()", output.Substring(output.IndexOf("GiveAward() AwardID")));
+		output = Output(() => ThirdPartyApi.GiveAward(new Dictionary<string, object> { { "awardID", 6 } }));
+		Assert.Contains("[XformApi] GiveAward() AwardID was: 6", output);
 	}
 
 	[Fact]
