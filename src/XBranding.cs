@@ -51,7 +51,8 @@ public class XBranding : MonoBehaviour
             case "Logo":
             case "BrandingButton":
                 GetComponent<Image>().sprite = Branding.logo;
-                GetComponent<Image>().enabled = Key == "Logo" ? Branding.showLogo : Branding.showLinks;
+                GetComponent<Image>().enabled = Branding.showLogo;
+                if (Key == "BrandingButton") GetComponent<Image>().enabled = Branding.showLinks;
                 break;
 
             case "Badge":
