@@ -132,15 +132,15 @@ public class BlockData {
   }
 
   void BuildEntities() {
-    foreach (var block in entities) {
-      block.Initialize(Block, type, preview);
+    foreach (var entity in entities) {
+      entity.Initialize(Block, type, preview);
     }
   }
 
   void BuildSceneryEntities() {
-    foreach (var block in entities) {
-      if (block.type == global::Block.Entities.Misc || block.type == global::Block.Entities.Foliage || block.type == global::Block.Entities.Buildings) {
-        block.Initialize(Block, type, preview);
+    foreach (var entity in entities) {
+      if (entity.type == global::Block.Entities.Misc || entity.type == global::Block.Entities.Foliage || entity.type == global::Block.Entities.Buildings) {
+        entity.Initialize(Block, type, preview);
       }
     }
   }

@@ -242,13 +242,13 @@ public class GameOverPanel : MonoBehaviour
 				submitScoreDone.SetActive(true);
 
 				int scoregp = (int) Players.currentPlayer.score;
-				var skoregp = new Dictionary<string, object>();
-				skoregp.Add("score", scoregp);
-				skoregp.Add("level", 0);
-				skoregp.Add("levelName", "Best Score");
+				var scoreData = new Dictionary<string, object>();
+				scoreData.Add("score", scoregp);
+				scoreData.Add("level", 0);
+				scoreData.Add("levelName", "Best Score");
 
 				// post score to leaderboard
-				ThirdPartyApi.SubmitScore(skoregp);
+				ThirdPartyApi.SubmitScore(scoreData);
 
 				Audio.PlaySFX("Interface/Select");
 				break;

@@ -51,7 +51,7 @@ public class GamePanel : MonoBehaviour
 	Image specialAttackIcon;
 	Text specialAttackActivateText;
 	Text specialAttackActiveText;
-	string speciatAttackSpriteName;
+	string specialAttackSpriteName;
 
 	public Transform enemies;
 	public int totalEnemies;
@@ -327,26 +327,26 @@ public class GamePanel : MonoBehaviour
 			switch (Players.currentPlayer.specialAttack)
 			{
 				case SpecialAttacks.Types.AirStrike:
-					speciatAttackSpriteName = "PickUpA";
+					specialAttackSpriteName = "PickUpA";
 					break;
 				case SpecialAttacks.Types.ArtilleryStrike:
-					speciatAttackSpriteName = "PickUpX";
+					specialAttackSpriteName = "PickUpX";
 					break;
 				case SpecialAttacks.Types.Troops:
-					speciatAttackSpriteName = "PickUpT";
+					specialAttackSpriteName = "PickUpT";
 					break;
 				case SpecialAttacks.Types.Bomb:
-					speciatAttackSpriteName = "PickUpB";
+					specialAttackSpriteName = "PickUpB";
 					break;
 				case SpecialAttacks.Types.Shield:
-					speciatAttackSpriteName = "PickUpS";
+					specialAttackSpriteName = "PickUpS";
 					break;
 				default:
-					speciatAttackSpriteName = "PickUpRandom";
+					specialAttackSpriteName = "PickUpRandom";
 					break;
 			}
 			specialAttackIcon.gameObject.SetActive(true);			
-			specialAttackIcon.sprite = InterfaceScript.instance.GetSprite(speciatAttackSpriteName); 
+			specialAttackIcon.sprite = InterfaceScript.instance.GetSprite(specialAttackSpriteName); 
 			specialAttackActiveText.gameObject.SetActive(false);			
 		}
 	}

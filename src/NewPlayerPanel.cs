@@ -426,19 +426,19 @@ public class NewPlayerPanel : MonoBehaviour
 		MeshRenderer[] meshes = go.GetComponentsInChildren<MeshRenderer> ();
 		
 		// every mesh's material is stored here
-		Dictionary<MeshRenderer, Material[]> powerupMaterials = new Dictionary<MeshRenderer, Material[]> ();
+		Dictionary<MeshRenderer, Material[]> sourceMaterials = new Dictionary<MeshRenderer, Material[]> ();
 		
 		// for each mesh we'll clone the material and set it 
 		foreach (MeshRenderer mesh in meshes) {
 			// get the material
 			Material[] sharedMaterials = mesh.sharedMaterials;
 			// store it into each mesh
-			powerupMaterials [mesh] = sharedMaterials;
+			sourceMaterials [mesh] = sharedMaterials;
 			// create a list of materials
 			Material[] instanceMaterials = new Material[sharedMaterials.Length];
 			// we need to index them
 			int index = -1;
-			foreach (Material material in powerupMaterials[mesh]) {
+			foreach (Material material in sourceMaterials[mesh]) {
 				// increment the index
 				index++;
 				// make an actual unique copy

@@ -12,12 +12,12 @@ public static class ThirdPartyApi
 	{
 		Debug.Log("[Api] Initialize(). Initializing api");
 
-		System.Type test = System.Type.GetType(Branding.name + "Api");
+		System.Type apiType = System.Type.GetType(Branding.name + "Api");
 
-		if(test != null)
+		if(apiType != null)
 		{
 			apiObject = new GameObject("_" + Branding.name + "Api");
-			api = apiObject.AddComponent(System.Type.GetType(Branding.name + "Api")) as ApiManagerScript;
+			api = apiObject.AddComponent(apiType) as ApiManagerScript;
 
 			apiAvailable = true;
 		}

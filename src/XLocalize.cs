@@ -33,8 +33,8 @@ public class XLocalize : MonoBehaviour
         else if (GetComponent<RawImage>() != null)
         {
             filePath = XLocalization.Get(gameObject, "FilePath");
-            Texture newSprite = Resources.Load<Texture>(filePath + XLocalization.Get(gameObject, Key));
-            GetComponent<RawImage>().texture = newSprite;
+            Texture newTexture = Resources.Load<Texture>(filePath + XLocalization.Get(gameObject, Key));
+            GetComponent<RawImage>().texture = newTexture;
         }
     }
 }
