@@ -122,7 +122,7 @@ public class AchievementsPanel : MonoBehaviour
       // Loop through all achievements
       for(int i=0; i<User.userData.achievementData.achievements.Count; i++)
       {
-         g = Instantiate(originalAchievement, transform.position, transform.rotation) as GameObject;           
+         g = Instantiate(originalAchievement, transform.position, transform.rotation);           
          g.name = "Achievement" + (i +1).ToString();
          // SetParent keeps the world transform, so local position and scale are set after
          // parenting.

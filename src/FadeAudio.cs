@@ -53,7 +53,7 @@ public class FadeAudio : MonoBehaviour {
 
         // Example: from 1 to 0 over 0.5 s, after 0.25 s the volume is 0.5. A duration of 0 sets the
         // target at once.
-        currentVolume = duration == sourceDuration ? targetVolume : sourceVolume + (((float)duration / sourceDuration) * deltaVolume);
+        currentVolume = duration == sourceDuration ? targetVolume : sourceVolume + ((duration / sourceDuration) * deltaVolume);
 
         audioSource.volume = currentVolume;
 

@@ -241,9 +241,8 @@ public class GameOverPanel : MonoBehaviour
 				submitScore.SetActive(false);
 				submitScoreDone.SetActive(true);
 
-				int scoregp = (int) Players.currentPlayer.score;
 				var scoreData = new Dictionary<string, object>();
-				scoreData.Add("score", scoregp);
+				scoreData.Add("score", Players.currentPlayer.score);
 				scoreData.Add("level", 0);
 				scoreData.Add("levelName", "Best Score");
 

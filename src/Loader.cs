@@ -18,7 +18,7 @@ public static class Loader
 			return null;
 		}
 
-		GameObject newGameObject = Object.Instantiate(prefab) as GameObject;
+		GameObject newGameObject = Object.Instantiate(prefab);
 		newGameObject.name = prefab.name;
 		return newGameObject;
 	}

@@ -211,7 +211,7 @@ public class NewPlayerPanel : MonoBehaviour
 		newPlayerGetButton.transform.Find ("Text").GetComponent<Text> ().text = XLocalization.Get ("GetButtonText") + " " + 100;
 		newPlayerCannotGetButton.transform.Find ("Text").GetComponent<Text> ().text = XLocalization.Get ("GetButtonText") + " " + 100;
 		newPlayerCancelButton.SetActive (true);
-		brandingButton.gameObject.SetActive (showBrandingButton);
+		brandingButton.SetActive (showBrandingButton);
 		Audio.PlaySFX ("Interface/HiddenPackage");
 	}
 
@@ -279,7 +279,7 @@ public class NewPlayerPanel : MonoBehaviour
 		// the copy is not driven by it while its components are stripped.
 		PlayerScript player = chosenPlayerGameObject.GetComponent<PlayerScript> ();
 		player.enabled = false;
-		var newGO = Instantiate (chosenPlayerGameObject, transform.position, transform.rotation) as GameObject;
+		var newGO = Instantiate (chosenPlayerGameObject, transform.position, transform.rotation);
 		// Names keep only the part before the first underscore, e.g. "Robot_Prefab" becomes
 		// "Robot"; ownership and localization keys use that form.
 		newGO.name = chosenPlayerGameObject.name.Split ('_') [0];

@@ -105,9 +105,9 @@ public class PlayerSelectPanel : MonoBehaviour {
 		playerSelectBuyButton = transform.Find("PlayerSelectBuyButton").gameObject;
 		playerSelectCannotBuyButton = transform.Find("PlayerSelectCannotBuyButton").gameObject;
 		playerSelectBackButton = transform.Find("PlayerSelectBackButton").gameObject;
-		credits = GameObject.Find("Credits").gameObject;
+		credits = GameObject.Find("Credits");
 		creditsText = credits.GetComponent<Text>();
-		amount = GameObject.Find("Amount").gameObject;
+		amount = GameObject.Find("Amount");
 		amountText = amount.GetComponent<Text>();
 		playerHeaderText = transform.Find("Player/PlayerHeaderText").GetComponent<Text>();
 		playerDescriptionText = transform.Find("Player/PlayerDescriptionText").GetComponent<Text>();
@@ -146,7 +146,7 @@ public class PlayerSelectPanel : MonoBehaviour {
 			lockedMaterial = Loader.LoadMaterial("Effects/Locked_Material", true);
 		}
 		BuildPlayers();
-		((InterfaceScript)transform.parent.GetComponent(typeof(InterfaceScript))).SetUpButtonsInHierarchy(gameObject);
+		transform.parent.GetComponent<InterfaceScript>().SetUpButtonsInHierarchy(gameObject);
 		// Everything starts hidden; SkipSequence later shows non-button children, and buttons are
 		// left to SelectPlayer.
 		foreach (Transform child in transform) {
@@ -173,7 +173,7 @@ public class PlayerSelectPanel : MonoBehaviour {
 		playersGrid.SetActive(true);
 		playersPlayers.SetActive(true);
 		playerSelectBackButton.SetActive(false);
-		brandingButton.gameObject.SetActive(showBrandingButton);
+		brandingButton.SetActive(showBrandingButton);
 		sequenceInProgress = false;
 		sequenceRanOnce = true;
 	}
@@ -295,7 +295,7 @@ public class PlayerSelectPanel : MonoBehaviour {
 			// The script is disabled on the prefab during Instantiate so the copy does not start
 			// with it running, then it is re-enabled on the prefab afterwards.
 			tPlayerScript.enabled = false;
-			tPlayerInstance = (GameObject)GameObject.Instantiate(tGo, transform.position, transform.rotation);
+			tPlayerInstance = GameObject.Instantiate(tGo, transform.position, transform.rotation);
 			tPlayerInstance.name = tGo.name.Split('_')[0];
 			tPlayerInstance.SetLayerRecursively(LayerMask.NameToLayer("PlayerSelect"));
 			// Only these component types survive on the preview copy, so no gameplay behaviour

@@ -23,7 +23,7 @@ public static class ThirdPartyApi
 		}
 			
         // Prevents all calls when running the game locally.
-		callsAllowed = Application.dataPath.Contains("file:///")? false:true;
+		callsAllowed = !Application.dataPath.Contains("file:///");
 
 		Debug.Log("[Api] Available...");
 	}
