@@ -65,8 +65,7 @@ public static class Achievements {
 
                 // Stored names may carry trailing line breaks from imported text; they are trimmed
                 // before comparing, while the argument is compared as given.
-                string tAchievementNameCopy = tAchievement.name;
-                tAchievementNameCopy = tAchievementNameCopy.TrimEnd(new char[] { '\r', '\n' });
+                string tAchievementNameCopy = tAchievement.name.TrimEnd(new char[] { '\r', '\n' });
 
                 if (tAchievementNameCopy == tAchievementName) {
                     tAchievement.progress += anAmount;
@@ -117,8 +116,7 @@ public static class Achievements {
 
                 tAchievementIdx += 1;
 
-                string tAchievementNameCopy = tAchievement.name;
-                tAchievementNameCopy = tAchievementNameCopy.TrimEnd(new char[] { '\r', '\n' });
+                string tAchievementNameCopy = tAchievement.name.TrimEnd(new char[] { '\r', '\n' });
 
                 if (tAchievementNameCopy == tAchievementName) {
                     // Example with Larger: progress 3, anAmount 5 gives 5; anAmount 2 keeps 3.

@@ -78,15 +78,13 @@ public static class Ambient
 
         // The sun is found by name, so an existing "Sun" object must already carry a Light.
         GameObject sunGameObject = GameObject.Find("Sun");
-        Light sunLight = null;
-
         if (sunGameObject == null)
         {
             sunGameObject = new GameObject("Sun");
             sunGameObject.AddComponent<Light>();
         }
 
-        sunLight = sunGameObject.GetComponent<Light>();
+        Light sunLight = sunGameObject.GetComponent<Light>();
 
         sunLight.type = LightType.Directional;
 
@@ -202,13 +200,11 @@ public static class Ambient
 
     public static string RandomAmbient()
     {
-        string ambientString = "DefaultAmbient";
         List<string> resourceAmbientList = new List<string>(Campaign.dataList.ambients);
         // The random pick never returns "DefaultAmbientEditor" and needs at least one other name
         // in the list. Random.Range with ints excludes Count.
         resourceAmbientList.Remove("DefaultAmbientEditor");
-        ambientString = resourceAmbientList[Random.Range(0, resourceAmbientList.Count)];
-        return ambientString;
+        return resourceAmbientList[Random.Range(0, resourceAmbientList.Count)];
     }
 
     public static AmbientData Load(string anAmbient)
@@ -224,12 +220,9 @@ public static class Ambient
 
         anAmbient = CheckAmbient(anAmbient);
 
-        AmbientData newAmbientData = new AmbientData();
         // Presets are JSON text assets stored under Resources/Data/Ambient, named after the
         // preset.
         TextAsset newAmbientJson = Resources.Load<TextAsset>("Data/Ambient/" + anAmbient);
-        newAmbientData = JsonUtility.FromJson<AmbientData>(newAmbientJson.text);
-
-        return newAmbientData;
+        return JsonUtility.FromJson<AmbientData>(newAmbientJson.text);
     }
 }

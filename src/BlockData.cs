@@ -190,8 +190,6 @@ public class BlockData {
     if (fileName == string.Empty) {
       return;
     }
-    VertexColorSaveList vertexColorSaveData = new VertexColorSaveList();
-
     var name = fileName.Split(new char[] { '/' })[1];
 
     name = name.Split(new char[] { '.' })[0];
@@ -200,7 +198,7 @@ public class BlockData {
     if (file == null) {
       return;
     }
-    vertexColorSaveData = Deserialize(file);
+    VertexColorSaveList vertexColorSaveData = Deserialize(file);
     Resources.UnloadAsset(file);
 
 
@@ -223,7 +221,6 @@ public class BlockData {
         }
       }
     }
-    vertexColorSaveData = null;
 
   }
 

@@ -124,8 +124,7 @@ public static class Campaign {
     }
 
     var jsonData = JsonUtility.ToJson(campaignDataList, true);
-    string filePath;
-    filePath = "Assets/Project Assets/Resources/Data/CampaignListData.json";
+    string filePath = "Assets/Project Assets/Resources/Data/CampaignListData.json";
     File.WriteAllText(filePath, jsonData);
 
     LoadCampaignDataList();
@@ -135,13 +134,11 @@ public static class Campaign {
   /// Keeps the previous dataList when the resource cannot be loaded.
   /// </summary>
   static void LoadCampaignDataList() {
-    var campaignDataList = new CampaignDataList();
     var jsonFile = Resources.Load<TextAsset>("Data/CampaignListData");
     if (jsonFile == null) {
       return;
     }
-    campaignDataList = JsonUtility.FromJson<CampaignDataList>(jsonFile.text);
-    dataList = campaignDataList;
+    dataList = JsonUtility.FromJson<CampaignDataList>(jsonFile.text);
   }
 
   [System.Serializable]

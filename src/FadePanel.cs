@@ -11,8 +11,7 @@ public class FadePanel : MonoBehaviour
 		Debug.Log("[FadePanel] Fade received: " + aFadeName);
 		DeactivateAllFades();
 		Transform fadeTransform = transform.Find(aFadeName);
-		GameObject go = fadeTransform != null ? fadeTransform.gameObject : null;
-		if(go != null) 
+		if(fadeTransform != null) 
 		{
 			// DeactivateAllFades has also deactivated this panel, so it must be reactivated here.
 			if(!gameObject.activeSelf) { gameObject.SetActive(true); }

@@ -13,7 +13,7 @@ public class LevelScript : MonoBehaviour{
 		// frame in Update.
 		if (initialized) {
 			return;
-		};
+		}
 		DontDestroyOnLoad (gameObject);
 		currentLevel = Level.currentLevel;
 		instance = this;

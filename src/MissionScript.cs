@@ -14,7 +14,7 @@ public class MissionScript : MonoBehaviour{
 		// Update.
 		if (initialized) {
 			return;
-		};
+		}
 		DontDestroyOnLoad (gameObject);
 		currentMission = Mission.currentMissionData;
 		instance = this;

@@ -290,13 +290,12 @@ public class NewPlayerPanel : MonoBehaviour
 		allowedComponents.Add ("MeshFilter");
 		allowedComponents.Add ("MeshRenderer");
 		allowedComponents.Add ("AudioSource");
-		List<string> activeComponents = allowedComponents;
 		// Strips every component not listed, so the viewer copy only renders, plays audio and
 		// spins.
 		Component[] components = newGO.GetComponentsInChildren (typeof(Component));
 		foreach (Component component in components) {
 			string name = component.GetType ().Name;
-			if (!activeComponents.Contains (name)) {
+			if (!allowedComponents.Contains (name)) {
 				Destroy (component);
 			}
 		}
@@ -447,8 +446,7 @@ public class NewPlayerPanel : MonoBehaviour
 				instanceMaterial.SetColor ("_Color", Color.white);
 				// Grey emission keeps the model lit evenly under the greyed ambient light.
 				instanceMaterial.SetColor ("_EmissionColor", new Color (0.7f, 0.7f, 0.7f));
-				Material newMaterial = instanceMaterial;
-				instanceMaterials [index] = newMaterial;
+				instanceMaterials [index] = instanceMaterial;
 			}
 			//set materials on mesh
 			mesh.sharedMaterials = instanceMaterials;

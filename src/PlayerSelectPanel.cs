@@ -284,10 +284,8 @@ public class PlayerSelectPanel : MonoBehaviour {
 			Destroy(child.gameObject);
 		}
 		int index = 0;
-		GameObject tGo;
 		GameObject tPlayerInstance;
-		foreach (GameObject go in availablePlayersList) {
-		    tGo = go;
+		foreach (GameObject tGo in availablePlayersList) {
 			if(tGo == null) {
 				Debug.LogWarning("[" + this + "] BuildPlayers Prefabs/Players/" + tGo.name + "_Prefab not loaded!");
 			}
@@ -451,10 +449,9 @@ public class PlayerSelectPanel : MonoBehaviour {
 					material.mainTexture = sharedMaterial.mainTexture;
 					material.SetColor("_EmissionColor", new Color(0.7f, 0.7f, 0.7f));
 				} else {
-					Material newMaterial = Material.Instantiate(sharedMaterial);
-					newMaterial.SetColor("_Color", Color.white);
-					newMaterial.SetColor("_EmissionColor", new Color(0.7f, 0.7f, 0.7f));
-					material = newMaterial;
+					material = Material.Instantiate(sharedMaterial);
+					material.SetColor("_Color", Color.white);
+					material.SetColor("_EmissionColor", new Color(0.7f, 0.7f, 0.7f));
 				}
 				newMaterials[index] = material;
 			}

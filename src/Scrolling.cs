@@ -11,7 +11,6 @@ public class Scrolling : MonoBehaviour {
 	public float speed = 10f;
 	public bool scrollX = true;
 
-	private float start;
 	private Rect offset = new Rect();
 	
 	void OnEnable () {
@@ -23,14 +22,12 @@ public class Scrolling : MonoBehaviour {
 	
 	void Update () {
 		if (scrollX) {
-			start = offset.x;
 			// The offset grows without bound, e.g. speed 10 adds 10 UV widths per second.
-			offset.x = start + Time.deltaTime*speed;
+			offset.x += Time.deltaTime*speed;
 			transform.GetComponent<RawImage>().uvRect = offset;
 		}
 		if (scrollY) {
-			start = offset.y;
-			offset.y = start + Time.deltaTime*speed;
+			offset.y += Time.deltaTime*speed;
 			transform.GetComponent<RawImage>().uvRect = offset;
 		}
 	}
