@@ -206,10 +206,8 @@ public class NewPlayerPanel : MonoBehaviour
 	{
 		UpdateCredits ();
 		newPlayerGetButton.SetActive (true);
-		// The displayed price is the literal 100, not getPlayerCost or the playersAndCost entry,
-		// so it only matches while those stay at 100.
-		newPlayerGetButton.transform.Find ("Text").GetComponent<Text> ().text = XLocalization.Get ("GetButtonText") + " " + 100;
-		newPlayerCannotGetButton.transform.Find ("Text").GetComponent<Text> ().text = XLocalization.Get ("GetButtonText") + " " + 100;
+		newPlayerGetButton.transform.Find ("Text").GetComponent<Text> ().text = XLocalization.Get ("GetButtonText") + " " + getPlayerCost;
+		newPlayerCannotGetButton.transform.Find ("Text").GetComponent<Text> ().text = XLocalization.Get ("GetButtonText") + " " + getPlayerCost;
 		newPlayerCancelButton.SetActive (true);
 		brandingButton.SetActive (showBrandingButton);
 		Audio.PlaySFX ("Interface/HiddenPackage");
