@@ -190,17 +190,13 @@ public static class Achievements {
         return User.achievementData.achievements.IndexOf(anAchievement)+1;
     }
 
-    // Returns true if achievement i completed. Stored names are trimmed as in the updates.
+    // Returns true if achievement i completed
     public static bool IsAchievementCompleted(string anAchievementName) {
-        foreach (var achievement in User.achievementData.achievements) {
-            if (achievement.name.TrimEnd(new char[] { '\r', '\n' }) == anAchievementName) {
-                return achievement.completed;
-            }
-        }
-        return false;
+        AchievementData achievement = GetAchievement(anAchievementName);
+        return achievement != null && achievement.completed;
     }
 
-    // Returns the achievement
+    // Returns the achievement. Stored names are trimmed as in the updates.
     public static AchievementData GetAchievement(string anAchievementName) {
         foreach (var achievement in User.achievementData.achievements) {
             if (achievement.name.TrimEnd(new char[] { '\r', '\n' }) == anAchievementName) {

@@ -15,14 +15,14 @@ public class FadePanel : MonoBehaviour
 		{
 			// DeactivateAllFades has also deactivated this panel, so it must be reactivated here.
 			if(!gameObject.activeSelf) { gameObject.SetActive(true); }
-			transform.Find(aFadeName).gameObject.SetActive(true);
+			fadeTransform.gameObject.SetActive(true);
 			// Turning the tween off and on makes its OnEnable run again, even if it was already
 			// enabled.
-			transform.Find(aFadeName).gameObject.GetComponent<XTweenAlpha>().enabled = false;
-			transform.Find(aFadeName).gameObject.GetComponent<XTweenAlpha>().enabled = true;
+			fadeTransform.GetComponent<XTweenAlpha>().enabled = false;
+			fadeTransform.GetComponent<XTweenAlpha>().enabled = true;
 			// An earlier fade's pending FadeDone would hide this one part way.
 			CancelInvoke();
-			Invoke("FadeDone", transform.Find(aFadeName).GetComponent<XTweenAlpha>().duration);
+			Invoke("FadeDone", fadeTransform.GetComponent<XTweenAlpha>().duration);
 		}
 		else { Debug.Log("[FadePanel] Fade FadeObject not found!"); }
 	}
