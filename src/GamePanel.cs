@@ -28,6 +28,7 @@ public class GamePanel : MonoBehaviour
 	public bool showTutorial;
 	GameObject tutorial;
 	public bool tutorialDone;
+	float musicVolume;
 	
 	GameObject status;
 	GameObject hearts;
@@ -83,6 +84,8 @@ public class GamePanel : MonoBehaviour
         if (InterfaceScript.instance.previousPanel == "PausePanel")
         {
             Debug.Log("[" + this + "] Skipping OnEnable because we're reverting from pause...");
+            // A tutorial that the pause cut off starts again.
+            if (tutorial.activeSelf) StartTutorialSequence();
             return;
         }
         
@@ -107,6 +110,12 @@ public class GamePanel : MonoBehaviour
             SkipSequence();
         }
     }	
+
+	// A tutorial cut off by a pause, the finish or a game over gives the music volume back.
+	void OnDisable()
+	{
+		if (tutorial.activeSelf) Settings.audio.musicVolume = musicVolume;
+	}
     
     // Custom
 	void Init()
@@ -423,7 +432,7 @@ public class GamePanel : MonoBehaviour
 		gamePauseButton.SetActive(false);        
 		// Music is turned down while the tutorial plays, and the user's volume is put back at its
 		// end.
-		float musicVolume = Settings.audio.musicVolume;
+		musicVolume = Settings.audio.musicVolume;
 		Settings.audio.musicVolume = 0.1f;
 		
 		tutorial.SetActive(true);

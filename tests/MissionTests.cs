@@ -151,6 +151,16 @@ public class MissionTests
 		Assert.True(On("GamePanel/Tutorial/Header"));
 		Assert.False(On("GamePanel/GamePauseButton"));
 		Assert.Equal(0.1f, Settings.audio.musicVolume);
+		// A pause gives the music back, and the cut-off tutorial starts again on resume.
+		host.Key("P");
+		Assert.Equal(0f, Settings.audio.musicVolume);
+		host.Click("PauseResumeButton");
+		Assert.True(On("GamePanel/Tutorial/Header"));
+		Assert.Equal(0.1f, Settings.audio.musicVolume);
+		host.Wait(21);
+		Assert.False(On("GamePanel/Tutorial"));
+		Assert.True(On("GamePanel/GamePauseButton"));
+		Assert.Equal(0f, Settings.audio.musicVolume);
 	}
 
 	// Issue 7, slip 3: 160 units at 15 per second is 10.67 s; the milliseconds are kept, and a run
