@@ -139,8 +139,11 @@ public class NewPlayerPanel : MonoBehaviour
 		newPlayerEffect = newPlayer.transform.Find ("Effect").gameObject;
 		
 		// Clears any player model left from an earlier enable so only the new one sits under the
-		// Player node.
+		// Player node, with the materials that SetMaterials made for it.
 		foreach (Transform child in newPlayerPlayer.transform) {
+			foreach (MeshRenderer mesh in child.gameObject.GetComponentsInChildren<MeshRenderer> ()) {
+				foreach (Material material in mesh.sharedMaterials) Destroy (material);
+			}
 			GameObject.Destroy (child.gameObject);
 		}
 

@@ -279,8 +279,11 @@ public class PlayerSelectPanel : MonoBehaviour {
 
 	private void BuildPlayers () {
 		// Destroy is deferred until the end of the frame, so the old models still exist while the
-		// new ones are spawned.
+		// new ones are spawned. The materials that SetMaterials made for them go too.
 		foreach (Transform child in playersPlayers.transform) {
+			foreach (MeshRenderer meshRenderer in child.gameObject.GetComponentsInChildren<MeshRenderer>()) {
+				foreach (Material sharedMaterial in meshRenderer.sharedMaterials) Destroy(sharedMaterial);
+			}
 			Destroy(child.gameObject);
 		}
 		int index = 0;
