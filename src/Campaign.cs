@@ -128,9 +128,6 @@ public static class Campaign {
     File.WriteAllText(filePath, jsonData);
 
     LoadCampaignDataList();
-    // In the editor Resources.Load can still return the file as last imported, so the list just
-    // built is kept.
-    dataList = campaignDataList;
   }
 
   /// <summary>
