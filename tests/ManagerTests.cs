@@ -152,7 +152,7 @@ namespace ManagerTests
 			Assert.NotNull(VertexBake.currentVertexBakeData);
 		}
 
-		// Issue 6: VertexBake.Set colours each mesh from its normals, keeps its data past the next
+		// VertexBake.Set colours each mesh from its normals, keeps its data past the next
 		// frame, and AmbientScript.Bake colours again from the current data.
 		[Fact]
 		public void VertexBakeSetAndAmbientScriptBakeColourSceneMeshes()
@@ -325,7 +325,7 @@ namespace ManagerTests
 			Assert.All(blocks, b => Assert.Contains(b, new[] { "Desert/RoadA", "Desert/VillageA", "Desert/CanyonA" }));
 		}
 
-		// Issue 7, slip 2: the Bonus world took the desert blocks.
+		// The Bonus world builds from the bonus blocks, not the desert ones.
 		[Fact]
 		public void AddBlocksGivesBonusBlockPathsForTheBonusWorld()
 		{
@@ -362,7 +362,7 @@ namespace ManagerTests
 			Assert.Equal(new Vector3(0f, 0f, 32f), last.transform.Find("Finish_Prefab").localPosition);
 		}
 
-		// Issue 11: intensities saved with SaveVertexColors colour the next build of the block; RoadA
+		// Intensities saved with SaveVertexColors colour the next build of the block; RoadA
 		// ships with a sky intensity of 0.8.
 		[Fact]
 		public void SavedVertexColoursColourTheNextBuildOfTheBlock()

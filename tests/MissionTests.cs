@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 14-17 and 21: loading, game panel HUD, mission life cycle, results and game over panels,
-/// played from the menu as the host does.
+/// Loading, game panel HUD, mission life cycle, results and game over panels, played from the
+/// menu as the host does.
 /// </summary>
 public class MissionTests
 {
@@ -163,7 +163,7 @@ public class MissionTests
 		Assert.Equal(0f, Settings.audio.musicVolume);
 	}
 
-	// Issue 7, slip 3: 160 units at 15 per second is 10.67 s; the milliseconds are kept, and a run
+	// 160 units at 15 per second is 10.67 s; the milliseconds are kept, and a run
 	// of 10.3 s earns the time medal.
 	[Fact]
 	public void GamePanel_TimeToBeatKeepsMilliseconds()
@@ -255,7 +255,7 @@ public class MissionTests
 		Assert.Equal(210, User.progress.score);
 		host.Click("ResultsNextButton");
 		Assert.Equal("MissionSelectPanel", Current);
-		// Issue 10: back from mission select goes to the menu, not to the results again.
+		// Back from mission select goes to the menu, not to the results again.
 		host.Click("MissionSelectBackButton");
 		host.Wait(8);
 		Assert.Equal("MenuPanel", Current);

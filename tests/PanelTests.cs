@@ -3,8 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 3, 4, 5, 13, 18, 19, 20 and 22 of DESIGN.md: the menu panels, overlays and UI effects,
-/// driven through the host's scene with clicks.
+/// The menu panels, overlays and UI effects, driven through the host's scene with clicks.
 /// </summary>
 public class PanelTests
 {
@@ -36,7 +35,6 @@ public class PanelTests
 		return host;
 	}
 
-	// Job 3
 	[Fact]
 	public void AchievementsPanelListsARowPerAchievementAndGoesBack()
 	{
@@ -89,7 +87,6 @@ public class PanelTests
 		Assert.True(UI("AchievementsPanel/AchievementsContainer/Scrollbar").gameObject.activeSelf);
 	}
 
-	// Job 4
 	[Fact]
 	public void NotificationShowsTheAchievementThenHidesItself()
 	{
@@ -120,7 +117,6 @@ public class PanelTests
 		Assert.False(Shown("NotificationPanel"));
 	}
 
-	// Job 5
 	[Fact]
 	public void AdvertisementCountsDownToItsCloseButton()
 	{
@@ -145,7 +141,6 @@ public class PanelTests
 		Assert.Equal("http://example.com", Application.lastOpenedURL);
 	}
 
-	// Job 13
 	[Fact]
 	public void FadeShowsTheFadeThenHidesThePanelAfterItsDuration()
 	{
@@ -168,7 +163,6 @@ public class PanelTests
 		Assert.False(Shown("FadePanel"));
 	}
 
-	// Job 18
 	[Fact]
 	public void NewPlayerPanelSellsAnUnownedPlayerToPlayWith()
 	{
@@ -204,7 +198,6 @@ public class PanelTests
 		Assert.Equal("LoadingPanel", Current());
 	}
 
-	// Job 19
 	[Fact]
 	public void MenuOptionsMuteAndOpenHelp()
 	{
@@ -252,7 +245,6 @@ public class PanelTests
 		Assert.DoesNotContain("Fullscreen", screen);
 	}
 
-	// Job 20
 	[Fact]
 	public void PlayerSelectBuysTheNextPlayerAndPlaysIt()
 	{
@@ -297,7 +289,6 @@ public class PanelTests
 		Assert.Contains("text Player/PlayerHeaderText: Truck", host.Screen());
 	}
 
-	// Job 22
 	[Fact]
 	public void ScrollingMovesTheMenuBackground()
 	{

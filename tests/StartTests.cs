@@ -5,8 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1, 9, 11, 12, 23-27 of DESIGN.md: the start, branding, campaign, logging, settings, profile,
-// sitelock, third party api and video settings.
+// The start, branding, campaign, logging, settings, profile, sitelock, third party api and video
+// settings.
 public class StartTests
 {
 	const string SettingsFile = "Assets/User/ODRSettings.dat";
@@ -225,7 +225,7 @@ public class StartTests
 		Assert.Contains("[XformApi] Track()", output);
 	}
 
-	// Issue 7, slip 1: the award reaches the analytics event under the achievement's name.
+	// The award reaches the analytics event under the achievement's name.
 	[Fact]
 	public void CompletingAnAchievementWithAThirdPartyIdSendsTheAwardAndItsAnalytics()
 	{
