@@ -301,12 +301,12 @@ public class PlayerSelectPanel : MonoBehaviour {
 			tPlayerInstance.SetLayerRecursively(LayerMask.NameToLayer("PlayerSelect"));
 			// Only these component types survive on the preview copy, so no gameplay behaviour
 			// runs in the menu.
-			List<string> keepLists = new List<string>(){"Transform", "MeshFilter", "MeshRenderer", "AudioSource"};
-			Component[] tCs = tPlayerInstance.GetComponentsInChildren(typeof(Component));
-			foreach(Component tC in tCs) {
-				string tS = tC.GetType().Name;
-				if(!keepLists.Contains(tS)) {
-					Destroy(tC);
+			List<string> keepList = new List<string>(){"Transform", "MeshFilter", "MeshRenderer", "AudioSource"};
+			Component[] tComponents = tPlayerInstance.GetComponentsInChildren(typeof(Component));
+			foreach(Component tComponent in tComponents) {
+				string tComponentName = tComponent.GetType().Name;
+				if(!keepList.Contains(tComponentName)) {
+					Destroy(tComponent);
 				}
 			}
 			Transform t = tPlayerInstance.GetComponent<Transform>();

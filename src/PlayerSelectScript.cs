@@ -11,9 +11,9 @@ public class PlayerSelectScript : MonoBehaviour {
 		List<GameObject> tList = new List<GameObject>();
 		// Rebuilt on every enable, even in the editor, from all player prefabs that carry a
 		// PlayerScript; entries already listed are not added again.
-		GameObject[] tGo = Resources.LoadAll<GameObject>("Prefabs/Players");
+		GameObject[] tPrefabs = Resources.LoadAll<GameObject>("Prefabs/Players");
 		PlayerScript playerScript;
-		foreach (GameObject go in tGo) {
+		foreach (GameObject go in tPrefabs) {
 			playerScript = go.GetComponent<PlayerScript>();
 			if (playerScript == null) {
 				continue;
